@@ -10,16 +10,16 @@ namespace CutLog
         public override void OnRes_Form(object sender, EventArgs e)
         {
             //диаметр внешней окружности в 'пикселях' на панели кругляка
-            koef_ext = 1;
+            ExtScale = 1;
 
             // Recomputed on every resize so the outer circle stays 30 px above the main panel's
             // top and 90 px right of its right edge.
             thisform.cent_top = Program.SizesWindow.panel1.Top - 30;
             thisform.cent_left = Program.SizesWindow.panel1.Left + Program.SizesWindow.panel1.Width + 90;
 
-            // With koef_ext fixed at 1, the pixel diameter equals diameter_ext, e.g. 300 gives 300
+            // With ExtScale fixed at 1, the pixel diameter equals diameter_ext, e.g. 300 gives 300
             // px.
-            diameter_ = (int)Math.Round(thisform.diameter_ext * koef_ext, 0);
+            diameter_ = (int)Math.Round(thisform.diameter_ext * ExtScale, 0);
             line_from_center = (int)Math.Round(koef_line_from_center * diameter_, 0);
 
             // The client area is 2 px wider than the circle, e.g. 300 gives 302x302.

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Data;
 using System.Windows.Forms;
@@ -46,6 +47,36 @@ namespace CutLog
         public static DataTable lng;
 
         public static int depth;
+
+        /// <summary>
+        /// Открывает базу: новый файл получает таблицы из schema.sql (лежит рядом с программой),
+        /// затем готовятся адаптеры и команды, которые используют формы, и читаются задачи.
+        /// </summary>
+        public static void Open(string file)
+        {
+            bool isnew = !File.Exists(file);
+            connection = new SQLiteConnection("Data Source=" + file);
+            connection.Open();
+            if (isnew)
+                new SQLiteCommand(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "schema.sql")), connection).ExecuteNonQuery();
+
+            adapt_tasks = new SQLiteDataAdapter("select * from tasks", connection);
+            adapt_parameters1 = new SQLiteDataAdapter("select * from parameters1", connection);
+            // select для этих трех задают сами вызывающие
+            adapt_circ = new SQLiteDataAdapter();
+            adapt_mov = new SQLiteDataAdapter();
+            adapt_moving = new SQLiteDataAdapter();
+
+            comm_moving_select_top1 = new SQLiteCommand("select * from moving order by nn desc limit 1", connection);
+            // '?' идут в порядке добавления параметров в insertCommand_moving, updateCommand_moving и deleteCommand_moving
+            comm_moving_insert = new SQLiteCommand("insert into moving (nn, nn_task, nn_mov, d_main, topx, leftx, turn, vers) values (?, ?, ?, ?, ?, ?, ?, ?)", connection);
+            comm_moving_update = new SQLiteCommand("update moving set leftx = ?, topx = ?, turn = ?, vers = ? where nn = ?", connection);
+            comm_moving_delete = new SQLiteCommand("delete from moving where nn = ?", connection);
+
+            tasks = new DataTable();
+            parameters1 = new DataTable();
+            adapt_tasks.Fill(tasks);
+        }
 
         /// <summary>
         /// Length allowed at radius sqrt(top² + left²). It falls linearly from Level at the sapwood

@@ -14,8 +14,8 @@ namespace CutLog.Forms
         public int vers;
         public int mvers;
         private Color clr;
-        public static int wdth = 70;
-        public static int hgth = 29;
+        public static int CellWidth = 70;
+        public static int CellHeight = 29;
 
         public CircuitCell(Color clr)
         {
@@ -83,7 +83,7 @@ namespace CutLog.Forms
                     if (storereport.isactive == 1)     //==update== if s.r is active
                     {
                         // Only rerun the stock report when the active version changed.
-                        analitic1.rp.button3_Click(null, null);
+                        analitic1.ReportForm.button3_Click(null, null);
                     }
                 }                
                 // Repaints all sibling cells, not only this one, because their marks may have

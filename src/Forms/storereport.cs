@@ -166,6 +166,7 @@ namespace CutLog.Forms
                     // From here on the field holds the store's row position in grid1, not its nn.
                     // Later code that reads it gets a grid index.
                     nn_stores_in_task = k;
+                    grid1.CurrentCell = grid1.Rows[k].Cells["describe"];
                     break;
                 }
 
