@@ -293,6 +293,8 @@ namespace CutLog
 					this.Controls[i].Dispose();
 				else if(this.Controls[i].GetType().Name.Substring(0,4) == "vers" )
 					this.Controls[i].Dispose();
+			SelectedRect = null; // выбранная доска удалена вместе с остальными
+			Focus(); // под Mono клавиши не доходят до формы, если удален элемент с фокусом
 		}
 		
 		/// <summary>
@@ -517,6 +519,12 @@ namespace CutLog
 			this.load_rects();
 
 			panel1.BringToFront();
+			// под Mono окружность закрывает подписи всем своим квадратом (Region обрезает только рисунок)
+			label1.BringToFront();
+			label2.BringToFront();
+			label3.BringToFront();
+			label6.BringToFront();
+			label9.BringToFront();
 			up.BringToFront();
 			right.BringToFront();
 			left.BringToFront();
@@ -807,6 +815,7 @@ namespace CutLog
 			findbox.KeyPress -= new KeyPressEventHandler(keyp_findbox);
 			findbox.Dispose();
 			findbox = null;
+			Focus();
 		}
 		// вызов справки
 		public void help_Click(object sender, System.EventArgs e)
@@ -908,7 +917,8 @@ namespace CutLog
 		//метод обработки работы с выделенной доской стрелками пробелом
 		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
 		{
-			if(msg.LParam.ToInt32() == 3866625)
+			Keys key = keyData & Keys.KeyCode; // клавиша без Ctrl, Shift и Alt
+			if(key == Keys.F1)
 			{
 				this.help_Click(null,null);		
 				return true;
@@ -917,33 +927,33 @@ namespace CutLog
 			if(findbox != null && findbox.Focused == true)
 			return base.ProcessCmdKey(ref msg, keyData); 
 			
-			// These LParam values are raw keyboard message parameters matched literally; pressctrl
-			// is set here and cleared only in DrawingShapes_KeyUp when the Control key is
+			// pressctrl is set here and cleared only in DrawingShapes_KeyUp when the Control key is
 			// released, so the Ctrl-arrow and Ctrl-letter branches below depend on that pairing.
-			if(msg.LParam.ToInt32() == 18677761 || msg.LParam.ToInt32() == 1900545)  pressctrl = true; // блокируем нажатие на стрелки для ctrl + ...
-			if(pressctrl && msg.LParam.ToInt32() == 2162689) // блокируем нажатие на стрелки для ctrl + F
+			if(key == Keys.ControlKey)  pressctrl = true; // блокируем нажатие на стрелки для ctrl + ...
+			if(pressctrl && key == Keys.F) // блокируем нажатие на стрелки для ctrl + F
 			return base.ProcessCmdKey(ref msg, keyData); 
-			if(pressctrl && msg.LParam.ToInt32() == 1245185) // блокируем нажатие на стрелки для ctrl + R
+			if(pressctrl && key == Keys.R) // блокируем нажатие на стрелки для ctrl + R
 			return base.ProcessCmdKey(ref msg, keyData); 
-			if(pressctrl && msg.LParam.ToInt32() == 2490369) // блокируем нажатие на стрелки для ctrl + L
+			if(pressctrl && key == Keys.L) // блокируем нажатие на стрелки для ctrl + L
 			return base.ProcessCmdKey(ref msg, keyData); 
-			if(pressctrl && msg.LParam.ToInt32() == 2031617) // блокируем нажатие на стрелки для ctrl + S
+			if(pressctrl && key == Keys.S) // блокируем нажатие на стрелки для ctrl + S
 			return base.ProcessCmdKey(ref msg, keyData); 
-			if(msg.LParam.ToInt32() == 1048577)
+			if(key == Keys.Q)
 			return base.ProcessCmdKey(ref msg, keyData); // клавиша Q
 
 			if(SelectedRect != null)
 			{ 
 				// только для выделенного квадрата
-				if( msg.LParam.ToInt32() == 65537 || msg.LParam.ToInt32() == 22216705 ) //	Esc  или Delete
+				if( key == Keys.Escape || key == Keys.Delete ) //	Esc  или Delete
 				{
 					// The row may already be gone; the error is ignored so the control is still
 					// removed.
 					try{moving.Rows[SelectedRect.ind].Delete();}catch{}
 					SelectedRect.Dispose();
 					SelectedRect = null;
+					Focus();
 				}
-				else if( msg.LParam.ToInt32() == 3014657) // C
+				else if( key == Keys.C) // C
 				{
 					DataRow dr_mov_new = moving.NewRow();
 					dr_mov_new["nn"] = ++nn_moving;
@@ -978,7 +988,7 @@ namespace CutLog
 					left.BringToFront();
 					down.BringToFront();
 				}
-				else if(msg.LParam.ToInt32() == 983041)
+				else if(key == Keys.Tab)
 				{
 					//Tab доска перевернута
 					if(SelectedRect.turn)SelectedRect.turn = false;
@@ -1007,23 +1017,23 @@ namespace CutLog
 					SelectedRect.Top = SelectedRect.Top - (int)scale;	
 				}
 				//ctrl + стрелки на ширину пропила	
-				else if((msg.LParam.ToInt32() == 22020097 || msg.LParam.ToInt32() == 1095761921) && pressctrl)
+				else if(key == Keys.Down && pressctrl)
 				{SelectedRect.Top = SelectedRect.Top + (int)scale*w_cutt;}
-				else if((msg.LParam.ToInt32() == 21495809 || msg.LParam.ToInt32() == 1095237633) && pressctrl)
+				else if(key == Keys.Up && pressctrl)
 				{	SelectedRect.Top = SelectedRect.Top - (int)scale*w_cutt;}
-				else if((msg.LParam.ToInt32() == 21692417 || msg.LParam.ToInt32() == 1095434241) && pressctrl)
+				else if(key == Keys.Left && pressctrl)
 				{SelectedRect.Left = SelectedRect.Left - (int)scale*w_cutt;}
-				else if((msg.LParam.ToInt32() == 21823489 || msg.LParam.ToInt32() == 1095565313) && pressctrl)
+				else if(key == Keys.Right && pressctrl)
 				{SelectedRect.Left = SelectedRect.Left + (int)scale*w_cutt;}
 			}
 			else // стрелки для панельки вариантов
 			{
-				if( msg.LParam.ToInt32() == 22020097 || msg.LParam.ToInt32() == 1095761921)
+				if( key == Keys.Down)
 				{
 					moveparam2 = this.pup;
 					move2(100);
 				}
-				else 	if( msg.LParam.ToInt32() == 21495809 || msg.LParam.ToInt32() == 1095237633)
+				else 	if( key == Keys.Up)
 				{
 					moveparam2 = this.pdown;
 					move2(100);
@@ -1180,7 +1190,7 @@ else
             ((System.ComponentModel.ISupportInitialize)(this.mm_nuclear)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.mm_zabolon)).BeginInit();
             this.panel1.SuspendLayout();
-            this.contextMenuStrip1.SuspendLayout();
+            // contextMenuStrip1 не приостанавливается: Mono регистрирует ShortcutKeys пункта, только если пункт уже разложен в меню
             this.SuspendLayout();
             // 
             // label1
@@ -1289,7 +1299,7 @@ else
             this.panel1.Size = new System.Drawing.Size(242, 189);
             this.panel1.TabIndex = 21;
             this.panel1.TabStop = true;
-            this.panel1.Visible = false;
+            this.panel1.Visible = true;
             // 
             // textBox2
             // 
@@ -1633,7 +1643,6 @@ else
             ((System.ComponentModel.ISupportInitialize)(this.mm_zabolon)).EndInit();
             this.panel1.ResumeLayout(false);
             this.panel1.PerformLayout();
-            this.contextMenuStrip1.ResumeLayout(false);
             this.ResumeLayout(false);
             this.PerformLayout();
 

@@ -14,8 +14,8 @@ namespace CutLog.Forms
 
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
-            // F1: scan code 0x3B, repeat count 1
-            if (msg.LParam.ToInt32() == 0x3B0001)
+            // F1
+            if (keyData == Keys.F1)
             {
                 HelpWindow h = new HelpWindow(this, strhelp, 650, 280);
                 h.Show();

@@ -39,9 +39,8 @@ namespace CutLog.Forms
 
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
-            // Opens the help window only when the key message's LParam equals this value; all
-            // other keys get default handling.
-            if (msg.LParam.ToInt32() == 0x003b0001)
+            // Opens the help window on F1; all other keys get default handling.
+            if (keyData == Keys.F1)
             {
                 HelpWindow hlpf = new HelpWindow(this, strhelp, 450, 280);
                 hlpf.TopMost = true;
