@@ -12,12 +12,10 @@ namespace CutLog
             Text = "Справка";
             ClientSize = new Size(width, height);
             StartPosition = FormStartPosition.CenterParent;
-            TextBox box = new TextBox();
-            box.Multiline = true;
+            RichTextBox box = new RichTextBox();
             box.ReadOnly = true;
-            box.ScrollBars = ScrollBars.Vertical;
             box.Dock = DockStyle.Fill;
-            box.Text = text.Replace("\r\n", "\n").Replace("\n", "\r\n");
+            box.Text = text;
             Controls.Add(box);
         }
     }

@@ -525,6 +525,7 @@ namespace CutLog
 			label3.BringToFront();
 			label6.BringToFront();
 			label9.BringToFront();
+			if(ChangeVariantLabel != null) ChangeVariantLabel.BringToFront();
 			up.BringToFront();
 			right.BringToFront();
 			left.BringToFront();

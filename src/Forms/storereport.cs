@@ -318,7 +318,9 @@ namespace CutLog.Forms
                     // found through it.
                     admov.UpdateCommand.Parameters["nn"].Value = Convert.ToInt32(dr["nn_mov"].ToString());
                     admov.UpdateCommand.ExecuteNonQuery();
-                    button3_Click(null, null); // заново обрисуем выход склад с новыми cубами или количеством готовой продукции
+                    // Redrawn after the edit ends: rebinding grid3 inside its own CellValueChanged
+                    // ends the edit again under Mono and recurses until the stack overflows.
+                    BeginInvoke(new EventHandler(button3_Click), null, null); // заново обрисуем выход склад с новыми cубами или количеством готовой продукции
                 }
                 catch
                 {
