@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using CutLog;
@@ -27,7 +28,8 @@ namespace Form_sizes
         /// <summary>Строка выбранной задачи в CutLogDatabase.tasks, -1 если задач нет</summary>
         private int rowtask()
         {
-            return grid.CurrentRow == null ? -1 : grid.CurrentRow.Index;
+            // строка таблицы, а не место в сетке: сетку можно отсортировать
+            return grid.CurrentRow == null ? -1 : CutLogDatabase.tasks.Rows.IndexOf(((DataRowView)grid.CurrentRow.DataBoundItem).Row);
         }
 
         private void map_Click(object sender, EventArgs e)
