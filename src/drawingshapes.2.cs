@@ -523,6 +523,8 @@ namespace CutLog
 			label1.BringToFront();
 			label2.BringToFront();
 			label3.BringToFront();
+			label5.BringToFront();
+			label7.BringToFront();
 			label6.BringToFront();
 			label9.BringToFront();
 			if(ChangeVariantLabel != null) ChangeVariantLabel.BringToFront();
@@ -591,6 +593,7 @@ namespace CutLog
 					bscale.Visible = true;
 					this.Controls.Add(vp);		
 					vp.BringToFront();
+					panel1.BringToFront(); // ограничения пиления остаются над панелью вариантов
 				}		
 				blink.Stop();
 				label8.Visible = false;

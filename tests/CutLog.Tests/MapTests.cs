@@ -154,7 +154,12 @@ namespace CutLog.Tests
         public void Sapwood_box_and_rim_drive_the_circle_and_the_task_percentage_applies_when_off()
         {
             TestDb.OpenSample(checkedZabolon: true); // 80 % в задаче
+            TestDb.Exec("insert into moving (nn, nn_task, nn_mov, d_main, vers, topx, leftx, turn) values (9, 1, 2, 600, 2, 50, -100, 0)"); // третий вариант 300
             DrawingShapes f = OpenMap(0, 0);
+            Assert.Equal(3, f.vp.Controls.OfType<vers_circ>().Count());
+            // панель вариантов у правого края не закрывает ограничения пиления
+            Point box = f.panel1.Location + new Size(f.checked_zabolon.Left + f.checked_zabolon.Width / 2, f.checked_zabolon.Top + f.checked_zabolon.Height / 2);
+            Assert.Same(f.panel1, f.GetChildAtPoint(box));
             Assert.False(f.checked_zabolon.Checked);
             Assert.Equal(480, f.log_d.d_zabolon);
             Assert.True(f.textBox1.Visible);
