@@ -67,6 +67,7 @@ namespace CutLog
             // The window region is cut to the ellipse. Painting and mouse hits outside the circle
             // then fall through to the larger circles underneath.
             this.Region = new Region(gp);
+            gp.Dispose();
             this.Invalidate();
         }
 
@@ -457,7 +458,7 @@ namespace CutLog
             e.Graphics.DrawEllipse(pen, new Rectangle(1, 1, Width - 2, Height - 2));
             pen.Color = Color.Green;
             pen.DashStyle = DashStyle.Dot;
-            e.Graphics.FillEllipse(new SolidBrush(Color.LightGoldenrodYellow), new Rectangle(1, 1, Width - 2, Height - 2));
+            e.Graphics.FillEllipse(Brushes.LightGoldenrodYellow, new Rectangle(1, 1, Width - 2, Height - 2));
             if (Visible_Lines)
             {
                 // The two dotted lines sit symmetrically about the vertical centre line and run

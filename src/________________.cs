@@ -39,7 +39,7 @@ namespace CutLog
             admvn.SelectCommand = new SQLiteCommand(@"SELECT
                                                          moving.nn,
                                                         moving.d_main,
-                                                        IIF(tasks.checked_zabolon = false, moving.d_main, (moving.d_main/100)*tasks.percent_zabolon) AS mm_zabolon,
+                                                        IIF(tasks.checked_zabolon = false, moving.d_main, moving.d_main*tasks.percent_zabolon/100) AS mm_zabolon,
                                                         2*circ.d_ext as d_ext,
                                                         circ.v,
                                                         circ.vers as mvers,
@@ -85,7 +85,7 @@ namespace CutLog
 
                 // Half of lcorr is passed because Rect_vers doubles it again. Integer division
                 // drops 1 from an odd length.
-                ww_ = new Rect_vers(leftx, topx, hr, wr, lcorr / 2, turn, this, scale);
+                ww_ = new Rect_vers(leftx, topx, hr, wr, lr, lcorr / 2, turn, this, scale);
                 // Pieces go on the panel, not on this circle, so Rect_vers adds the circle's own
                 // offset to its position.
                 thisparent.Controls.Add(ww_);
@@ -144,7 +144,8 @@ namespace CutLog
             Pen brd = new Pen(Color.Black, 1);
             e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
             e.Graphics.DrawEllipse(brd, new Rectangle(1, 1, Width - 2, Height - 2));
-            e.Graphics.FillEllipse(new SolidBrush(selectcolor), new Rectangle(1, 1, Width - 2, Height - 2));
+            brw.Color = selectcolor;
+            e.Graphics.FillEllipse(brw, new Rectangle(1, 1, Width - 2, Height - 2));
             brd.Dispose();
         }
     }
@@ -167,13 +168,13 @@ namespace CutLog
         public bool turn;
         public double stoim;
         protected bool HasBackground = false;
-        public Rect_vers(double lft, double tp, int h_, int w_, int l_, bool trn, vers_circ thisparent_, double scale)
+        public Rect_vers(double lft, double tp, int h_, int w_, int l_, int lreal_, bool trn, vers_circ thisparent_, double scale)
         {
             thisparent = thisparent_;
             WidthMm = 2 * w_;
             HeightMm = 2 * h_;
             LengthMm = 2 * l_;
-            l_real = 2 * l_;
+            l_real = 2 * lreal_;
             turn = trn;
             left = lft;
             top = tp;

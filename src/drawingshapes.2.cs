@@ -63,7 +63,7 @@ namespace CutLog
 			blink.Tick += new EventHandler(t_Tick);
 			delegatepaintpanel = new paintverspanel(paintpanel);
 			this.diameter = diameter;
-			Application.AddMessageFilter(new MessageFilter1(this));
+			Application.AddMessageFilter(filter1 = new MessageFilter1(this));
 			this.MouseWheel += new MouseEventHandler(MouseWheel1);
 
 			log_d = new log_describe();
@@ -252,7 +252,7 @@ namespace CutLog
 				{
 					if( (ind_next_diam = ind_next_diam - 1) < 0 ) return;
 				}
-				if(sv) save_(ind_original); // сохраняем
+				if(sv && !save_(ind_original)) return; // сохраняем, при ошибке остаемся на этом диаметре
 				remove_controls_old();
 				log_d.d_main = 2 * Convert.ToInt32(circ.Rows[ind_next_diam]["d_main"].ToString());
 				DrawingShapes_Load(1, null); // отрисовываем новый диаметр
@@ -299,9 +299,10 @@ namespace CutLog
 		
 		/// <summary>
 		/// Copies the zone limits and variant into the circ row, then writes boards and circ in one
-		/// transaction; on failure both are rolled back and the error goes only to the console.
+		/// transaction; on failure both are rolled back, the error is shown and false is returned,
+		/// so the caller keeps the form and its changes.
 		/// </summary>
-		private void save_(int ind_original)
+		private bool save_(int ind_original)
 		{
 			circ.Rows[ind_original]["checked_zabolon"] = checked_zabolon.Checked;
 			circ.Rows[ind_original]["mm_zabolon"] = mm_zabolon.Value;
@@ -309,20 +310,26 @@ namespace CutLog
 			circ.Rows[ind_original]["mm_nuclear"] = mm_nuclear.Value;
 			circ.Rows[ind_original]["vers"] = log_d.vers;
 			
-			using (SQLiteTransaction transaction = CutLogDatabase.connection.BeginTransaction())
+			// строки принимаются только после Commit: после отката они остаются измененными для повтора
+			CutLogDatabase.adapt_moving.AcceptChangesDuringUpdate = false;
+			CutLogDatabase.adapt_circ.AcceptChangesDuringUpdate = false;
+			SQLiteTransaction transaction = null;
+			try 
 			{
-				try 
-				{
-					CutLogDatabase.adapt_moving.Update(moving); 
-					CutLogDatabase.adapt_circ.Update(circ); 
-					transaction.Commit();
-				}
-				catch(Exception ex)
-				{
-					transaction.Rollback();
-					Console.WriteLine("Ошибка: " + ex.Message + ". Изменения откатились.");
-				}
+				transaction = CutLogDatabase.connection.BeginTransaction();
+				CutLogDatabase.adapt_moving.Update(moving); 
+				CutLogDatabase.adapt_circ.Update(circ); 
+				transaction.Commit();
+				moving.AcceptChanges();
+				circ.AcceptChanges();
 			}
+			catch(Exception ex)
+			{
+				if(transaction != null) transaction.Rollback();
+				MessageBox.Show("Ошибка: " + ex.Message + ". Изменения откатились.", "Внимание !");
+				return false;
+			}
+			return true;
 		}
 		/// <summary>
 		/// Sizes here are doubled, so each dimension is divided by 2 and the product of three by 8;
@@ -357,6 +364,7 @@ namespace CutLog
 		/////////
 		private void MouseWheel1(object sender, MouseEventArgs e) 
 		{
+			if(vp == null) return; // панель вариантов еще загружается
 			if(e.Delta < 0 && vp.Bottom > this.Bottom)vp.Top += e.Delta; else if(e.Delta > 0 && vp.Top < 0)vp.Top += e.Delta;
 		}
 		////////////////////////////
@@ -738,8 +746,7 @@ namespace CutLog
 		{
 			DataRow dr_prev = dr_circ[0]; // текущая строчка ствола
 			int ind_original = circ.Rows.IndexOf(dr_prev); // original индекс основной доски
-			save_(ind_original);
-			Close();
+			if(save_(ind_original)) Close();
 		}
 
 		private void menuItem1_Click(object sender, System.EventArgs e)
@@ -773,6 +780,7 @@ namespace CutLog
 			findbox.Focus();
 			findbox.Select(0,0);
 		}
+		private MessageFilter1 filter1; // снимается в Dispose
 		public class MessageFilter1 : IMessageFilter 
 		{
 			DrawingShapes tt;
@@ -873,6 +881,7 @@ namespace CutLog
 		{move2(100);}
 		private void move2(int step)
 		{
+			if(vp == null) return; // панель вариантов еще загружается
 			int z = 0;
 			if(moveparam2.Name == "pup")
 			{
@@ -1138,6 +1147,8 @@ else
 		{
 			if( disposing )
 			{
+				Application.RemoveMessageFilter(filter1);
+				blink.Dispose(); // мигание могло не остановиться, если панель вариантов не успела загрузиться
 				if (components != null) 
 				{
                     components.Dispose();

@@ -35,7 +35,7 @@ namespace Form_sizes
         private void map_Click(object sender, EventArgs e)
         {
             if (rowtask() < 0) return;
-            new DrawingShapes(0, 0, rowtask()).ShowDialog();
+            using (DrawingShapes ds = new DrawingShapes(0, 0, rowtask())) ds.ShowDialog();
         }
 
         private void analytics_Click(object sender, EventArgs e)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Data.SQLite;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
@@ -191,6 +192,8 @@ namespace CutLog.Tests
             TestDb.Ctrl(f, Keys.L); // предыдущий без сохранения
             Assert.Equal("Основной диаметр 290", f.label1.Text);
             Assert.Equal(-150L, Moving(1, "leftx"));
+            TestDb.Key(f, Keys.Delete); // выбранная доска осталась на 300
+            Assert.DoesNotContain(f.moving.Rows.Cast<DataRow>(), r => r.RowState == DataRowState.Deleted);
             TestDb.Ctrl(f, Keys.R);
             TestDb.Ctrl(f, Keys.R); // дальше последнего диаметра не идет
             Assert.Equal("Основной диаметр 300", f.label1.Text);
@@ -198,6 +201,15 @@ namespace CutLog.Tests
             Rect_ b1 = Board(f, 1, 105);
             b1.lbl_MouseDown(b1, new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
             TestDb.Key(f, Keys.Right);
+            // другая программа пишет в базу: сохранить нельзя, диаметр не меняется
+            SQLiteConnection other = new SQLiteConnection(CutLogDatabase.connection.ConnectionString);
+            other.Open();
+            new SQLiteCommand("begin immediate", other).ExecuteNonQuery();
+            TestDb.Answer("Внимание !", DialogResult.OK);
+            TestDb.Call(f, "PrevDiam_Click", null, EventArgs.Empty);
+            Assert.Equal("Основной диаметр 300", f.label1.Text);
+            new SQLiteCommand("commit", other).ExecuteNonQuery();
+            other.Close();
             TestDb.Call(f, "PrevDiam_Click", null, EventArgs.Empty); // предыдущий с сохранением
             Assert.Equal("Основной диаметр 290", f.label1.Text);
             Assert.Equal(-149L, Moving(1, "leftx"));
@@ -231,6 +243,17 @@ namespace CutLog.Tests
             Rect_ b3 = Board(f, 2, 160);
             b3.lbl_MouseDown(b3, new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
             TestDb.Key(f, Keys.Escape);
+
+            // другая программа читает базу: запись не проходит, форма и изменения остаются, повтор их записывает
+            SQLiteConnection other = new SQLiteConnection(CutLogDatabase.connection.ConnectionString);
+            other.Open();
+            new SQLiteCommand("begin; select count(*) from moving;", other).ExecuteScalar();
+            TestDb.Answer("Внимание !", DialogResult.OK);
+            TestDb.Ctrl(f, Keys.S);
+            Assert.False(f.IsDisposed);
+            Assert.Equal(-150L, Moving(1, "leftx"));
+            new SQLiteCommand("commit", other).ExecuteNonQuery();
+            other.Close();
 
             TestDb.Ctrl(f, Keys.S);
             Assert.True(f.IsDisposed);
@@ -285,6 +308,11 @@ namespace CutLog.Tests
         public void Variant_panel_shows_both_variants_with_their_boards_and_tells_the_main_one()
         {
             TestDb.OpenSample();
+            DrawingShapes loading = new DrawingShapes(0, 0, 0); // панели вариантов еще нет
+            TestDb.Key(loading, Keys.Down);
+            TestDb.Call(loading, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 10, 10, -120));
+            loading.Dispose();
+
             DrawingShapes f = OpenMap(0, 0);
             Assert.Contains(f.vp, f.Controls.Cast<Control>());
             Assert.Equal(f.verswidth, f.vp.Width);

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Data.SQLite;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using CutLog;
@@ -85,6 +86,20 @@ namespace CutLog.Tests
                 System.Threading.Thread.Sleep(20);
             }
             Application.DoEvents();
+        }
+
+        /// <summary>Ответ на окно сообщения с этим заголовком, как только оно покажется</summary>
+        public static void Answer(string caption, DialogResult result)
+        {
+            Timer t = new Timer { Interval = 50 };
+            t.Tick += (s, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == caption && f.Visible);
+                if (box == null) return;
+                t.Stop();
+                box.DialogResult = result;
+            };
+            t.Start();
         }
 
         /// <summary>Нажатие клавиши на форме: ProcessCmdKey, затем KeyUp, как при вводе пользователем</summary>
