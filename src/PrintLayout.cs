@@ -270,7 +270,7 @@ namespace CutLog
                         swat = new System.Drawing.Font("Arial", (7 - kof), FontStyle.Bold);
                     }
 
-                    // Black, 1 pixel wide; disposed at the end of each column pass.
+                    // Black, 1 pixel wide; disposed with the fonts at the end of each column pass.
                     Pen redPen = new Pen(Color.Black, 1);
                     ev.Graphics.DrawString("D=" + diam1.ToString(), myfont, Brushes.Black, xMar, yMargin, new StringFormat());
                     ev.Graphics.DrawEllipse(redPen, new RectangleF(xMar, yMargin, xScale, xScale));
@@ -288,7 +288,7 @@ namespace CutLog
                         // An unparsable v leaves Ratio at 0.
                         if (!double.TryParse(drs1[0]["v"].ToString(), out log_d.Ratio)) log_d.Ratio = 0;
                     }
-                    else return;
+                    else { redPen.Dispose(); myfont.Dispose(); swat.Dispose(); return; }
                     movingtemp.Clear();
                     // vers from the matched circ row picks which stored layout of this diameter is
                     // drawn.
@@ -495,6 +495,8 @@ namespace CutLog
 
                     xMar = xMar + xScale + tekusw;
                     redPen.Dispose();
+                    myfont.Dispose();
+                    swat.Dispose();
 
                     // The step is always 10 whatever the controls allow: 100 to 700 prints 61
                     // logs.

@@ -86,6 +86,7 @@ namespace CutLog.Forms
                         analitic1.ReportForm.button3_Click(null, null);
                     }
                 }                
+                ds.Dispose();
                 // Repaints all sibling cells, not only this one, because their marks may have
                 // changed.
                 this.Parent.Refresh();

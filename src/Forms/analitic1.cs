@@ -110,7 +110,7 @@ namespace CutLog.Forms
                 // once, here.
                 LoadVariants();
             }
-            catch { };
+            catch (Exception ex) { MessageBox.Show("Ошибка: " + ex.Message, "Внимание !"); };
 
 
             // If loading failed, topmax and MaxLeft stay 0 and both panels are sized to a single
@@ -130,7 +130,7 @@ namespace CutLog.Forms
             VariantAdapter.SelectCommand =
                 new SQLiteCommand(@"SELECT
                                                         moving.d_main,
-                                                        IIF(tasks.checked_zabolon = false, moving.d_main, (moving.d_main/100)*tasks.percent_zabolon) AS mm_zabolon,
+                                                        IIF(tasks.checked_zabolon = false, moving.d_main, moving.d_main*tasks.percent_zabolon/100) AS mm_zabolon,
                                                         2*circ.d_ext as d_ext,
                                                         circ.v,
                                                         circ.vers as mvers,
@@ -357,7 +357,7 @@ namespace CutLog.Forms
             Font f = new Font("Arial", 9);
             for (int y = 0; y < pl.Height; y += CircuitCell.CellHeight)
             {
-                e.Graphics.DrawLine(new Pen(Brushes.White), 0, y, pl.Width, y);
+                e.Graphics.DrawLine(Pens.White, 0, y, pl.Width, y);
                 // Row numbers start at 1 and step by one cell height.
                 e.Graphics.DrawString(i.ToString(), f, Brushes.Blue, 3, y + 7);
                 i++;
@@ -371,7 +371,7 @@ namespace CutLog.Forms
 
             for (int y = 0; y < pt.Width; y += CircuitCell.CellWidth)
             {
-                e.Graphics.DrawLine(new Pen(Brushes.White), y, 0, y, pt.Height);
+                e.Graphics.DrawLine(Pens.White, y, 0, y, pt.Height);
             }
             f.Dispose();
         }
@@ -388,8 +388,10 @@ namespace CutLog.Forms
 
         private void analitic1_Paint(object sender, PaintEventArgs e)
         {
-            e.Graphics.DrawString("Вари-", new Font("Arial", 7), Brushes.Black, grid1.Width, 2);
-            e.Graphics.DrawString("анты", new Font("Arial", 7), Brushes.Black, grid1.Width, 15);
+            Font f = new Font("Arial", 7);
+            e.Graphics.DrawString("Вари-", f, Brushes.Black, grid1.Width, 2);
+            e.Graphics.DrawString("анты", f, Brushes.Black, grid1.Width, 15);
+            f.Dispose();
         }
 
         private void grid1_CellContentClick(object sender, DataGridViewCellEventArgs e)
@@ -425,6 +427,7 @@ namespace CutLog.Forms
                 for (int i = 0; i < ChartPanel.Controls.Count; i++)
                     ChartPanel.Controls[i].Dispose();
             }
+            while (pt.Controls.Count > 0) pt.Controls[0].Dispose(); // подписи диаметров LoadVariants добавит заново
             ChartPanel.Refresh();
             LoadVariants();
 
@@ -432,7 +435,7 @@ namespace CutLog.Forms
 
         private void analitic1_SizeChanged(object sender, EventArgs e)
         {
-            grid1.Height = ClientSize.Height - button2.Top - button2.Height;
+            grid1.Height = ClientSize.Height - grid1.Top;
         }
 
         private void grid1_CellValueChanged(object sender, DataGridViewCellEventArgs e)

@@ -126,6 +126,9 @@ namespace CutLog.Forms
             CutLogDatabase.adapt_mov.SelectCommand = new SQLiteCommand("select * from mov where nn_task = @nn_task and l <> 0 and w <> 0 and h <> 0 and qty <> 0 and v <> 0", CutLogDatabase.connection);
             CutLogDatabase.adapt_mov.SelectCommand.Parameters.Add("nn_task", DbType.Int32).Value = nn_task;
             CutLogDatabase.adapt_mov.Fill(movtemp);
+            // button3_Click reads movtemp again through admov (the map replaces the shared select),
+            // so an edited need shows.
+            admov.SelectCommand = CutLogDatabase.adapt_mov.SelectCommand;
             // Bar area width is worked out once here, from the sizes at construction; resizing the
             // form does not change it. With the designer sizes 947 and 365 it is 947 - 365 - 10 -
             // 90 - 25 = 457.
@@ -232,14 +235,14 @@ namespace CutLog.Forms
             button1.Left = 0;
             // grid1 keeps a fixed top of 45, and grid2 follows it.
             grid1.Top = 45;
-            grid1.Height = panel1.Height - button1.Top - button1.Height;
+            grid1.Height = panel1.Height - grid1.Top;
             grid1.Left = panel1.Left;
             grid1.Width = panel1.Width;
 
             button2.Top = panel2.Top;
             button2.Left = 0;
             grid2.Top = grid1.Top;
-            grid2.Height = panel2.Height - button2.Top - button2.Height;
+            grid2.Height = panel2.Height - grid2.Top;
             grid2.Left = 0;
             grid2.Width = panel2.Width;
 
@@ -445,10 +448,10 @@ namespace CutLog.Forms
             // The circ join matches moving.d_main to twice circ.d_main. Only diameters with logs
             // on hand in the task's selected store (qty > 0) take part. Ordering by d_main is
             // required by the grouping loop below. mm_zabolon is d_main when checked_zabolon is
-            // false, otherwise d_main/100 times percent_zabolon; e.g. 300 and 80 give 240.
+            // false, otherwise percent_zabolon percent of d_main; e.g. 300 and 80 give 240.
             string s = @"SELECT
                                                         moving.d_main,
-                                                        IIF(tasks.checked_zabolon = false, moving.d_main, (moving.d_main/100)*tasks.percent_zabolon) AS mm_zabolon,
+                                                        IIF(tasks.checked_zabolon = false, moving.d_main, moving.d_main*tasks.percent_zabolon/100) AS mm_zabolon,
                                                         2*circ.d_ext as d_ext,
                                                         circ.v,
                                                         circ.vers as mvers,
@@ -589,6 +592,8 @@ namespace CutLog.Forms
 
             // надо добавить штуки, что запланированы но не вышли - то есть на диаграмме будет только последний элемент
             i = 0;
+            movtemp.Clear();
+            admov.Fill(movtemp);
             // Ordered boards that no plan row produced are added with zero real yield, so they
             // still show a need bar. A board is matched by nn_mov only.
             while (i < movtemp.Rows.Count)
@@ -609,6 +614,7 @@ namespace CutLog.Forms
                 dr["qtyreal"] = 0;
                 dr["qtyneed"] = Convert.ToInt32(movtemp.Rows[i]["qty"].ToString());
                 dr["vneed"] = Math.Round(Convert.ToDouble(movtemp.Rows[i]["v"].ToString()), 6);
+                maxm = Math.Max(maxm, (double)dr["vneed"]); // по объему
                 dr["vreal"] = 0;
                 dr["l"] = L;
                 dr["w"] = W;

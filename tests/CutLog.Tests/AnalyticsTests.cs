@@ -56,6 +56,11 @@ namespace CutLog.Tests
 
             TestDb.Key(a, Keys.F1);
             Assert.Single(a.OwnedForms.OfType<HelpWindow>());
+
+            // размеры до низа окна, не дальше
+            a.WindowState = FormWindowState.Normal;
+            a.ClientSize = new System.Drawing.Size(1000, 500);
+            Assert.Equal(a.ClientSize.Height, TestDb.Field<CustomDataGridView>(a, "grid1").Bottom);
             a.Close();
         }
 
@@ -72,6 +77,12 @@ namespace CutLog.Tests
             Assert.Equal((int)(0.105 / 0.4241 * 70), Widths(a, 600, 0)[0]);
             Assert.Equal((int)(0.06 / 0.4241 * 70), Widths(a, 600, 1)[0]);
             Assert.True(Widths(a, 600, 0)[1] <= 1); // зеленых размеров еще нет (Mono не делает контрол уже 1 точки)
+
+            // заболонь по проценту задачи: 80 % от 560 - 448, дальний угол доски на 424 - доска целая
+            TestDb.Exec("update tasks set checked_zabolon = 1");
+            TestDb.Exec("insert into moving (nn, nn_task, nn_mov, d_main, vers, topx, leftx, turn) values (10, 1, 1, 560, 1, 150, -150, 0)");
+            TestDb.Call(a, "button1_Click", null, EventArgs.Empty);
+            Assert.Equal((int)(0.045 / 0.3695 * 70), Widths(a, 560, 1)[0]);
             a.Close();
         }
 

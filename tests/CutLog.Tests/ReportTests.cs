@@ -80,6 +80,12 @@ namespace CutLog.Tests
             Assert.Equal(new object[] { 39, 40, 1.755, 1.8 }, new[] { "qtyreal", "qtyneed", "vreal", "vneed" }.Select(c => Row(report, "150 x 50 x 6000")[c]));
             Assert.Equal(new object[] { 12, 20, 0.18, 0.3 }, new[] { "qtyreal", "qtyneed", "vreal", "vneed" }.Select(c => Row(report, "100 x 25 x 6000")[c]));
             Assert.Equal(new object[] { 0, 30, 0.0, 0.9 }, new[] { "qtyreal", "qtyneed", "vreal", "vneed" }.Select(c => Row(report, "100 x 50 x 6000")[c]));
+
+            // заболонь по проценту задачи: 80 % от 560 - 448, доска с дальним углом на 424 - целая
+            TestDb.Exec("update tasks set checked_zabolon = 1");
+            TestDb.Exec("insert into moving (nn, nn_task, nn_mov, d_main, vers, topx, leftx, turn) values (10, 1, 1, 560, 0, 150, -150, 0)");
+            report.button3_Click(null, EventArgs.Empty);
+            Assert.Equal(49, Row(report, "150 x 50 x 6000")["qtyreal"]);
             report.Close();
         }
 
@@ -90,6 +96,11 @@ namespace CutLog.Tests
             storereport report = OpenReport();
             report.button1_Click(null, EventArgs.Empty);
             Assert.Equal(2L, TestDb.Scalar("select count(*) from stores"));
+            // в новом складе бревен нет: полоски "требуется" в масштабе наибольшей (1.8)
+            Assert.Equal(2L, TestDb.Scalar("select nn_stores from tasks"));
+            double m = 1.8 / report.ContentWidth;
+            int[] expected = new[] { 1.8, 0.3, 0.9, 0, 0, 0 }.Select(v => Math.Max(1, (int)(v / m))).OrderBy(w => w).ToArray();
+            Assert.Equal(expected, TestDb.Field<Panel>(report, "pp").Controls.OfType<chart1>().Select(c => c.Width).OrderBy(w => w).ToArray());
             Assert.Equal(60L, TestDb.Scalar("select count(*) from storesmov where nn_stores = 2"));
             Assert.Equal(100L, TestDb.Scalar("select min(d_main) from storesmov where nn_stores = 2"));
             Assert.Equal(690L, TestDb.Scalar("select max(d_main) from storesmov where nn_stores = 2"));
@@ -99,15 +110,7 @@ namespace CutLog.Tests
             Edit(stores, row, "describe", "north");
             Assert.Equal("north", TestDb.Scalar("select describe from stores where nn = 2"));
 
-            Timer t = new Timer { Interval = 50 };
-            t.Tick += (s, e) =>
-            {
-                Form question = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Внимание !");
-                if (question == null) return;
-                t.Stop();
-                question.DialogResult = DialogResult.Yes;
-            };
-            t.Start();
+            TestDb.Answer("Внимание !", DialogResult.Yes);
             TestDb.Call(stores, "OnCellContentClick", new DataGridViewCellEventArgs(0, row));
             Assert.Equal(0L, TestDb.Scalar("select count(*) from stores where nn = 2"));
             Assert.Equal(0L, TestDb.Scalar("select count(*) from storesmov where nn_stores = 2"));
@@ -140,6 +143,7 @@ namespace CutLog.Tests
 
             Edit(wanted, RowOf(wanted, "sz", "100 x 50 x 6000"), "vneed", 1.2);
             TestDb.PumpUntil(() => (int)Row(report, "100 x 50 x 6000")["qtyneed"] == 40);
+            Assert.Equal(40, Row(report, "100 x 50 x 6000")["qtyneed"]); // размер без выхода: новое требуется остается
             Assert.Equal(40L, TestDb.Scalar("select qty from mov where nn = 3"));
             report.Close();
         }
