@@ -107,11 +107,11 @@ namespace CutLog
             {
                 //задаем масшабирование внешнего диаметра
                 //1. отношение доспупной высоты на форме к внешнему диаметру
-                double pre_scale = (double)thisform.ClientSize.Height / (double)(log_d.ExtDistance);
+                double pre_scale = (double)thisform.ClientSize.Height / (double)(log_d.d_ext);
                 //округляем масштабирование до целого
                 thisform.scale = roundy(pre_scale);
                 //задаем внешний диаметр - с учетом масштабирования
-                thisform.diameter_ext = log_d.ExtDistance * (int)thisform.scale;
+                thisform.diameter_ext = log_d.d_ext * (int)thisform.scale;
                 //задаем центральную точку элипсов
                 thisform.cent_top = thisform.diameter_ext / 2;
                 // The horizontal centre leaves out panel1's width and sits left of the middle of

@@ -79,22 +79,22 @@ namespace CutLog
         }
 
         /// <summary>
-        /// Length allowed at radius sqrt(top² + left²). It falls linearly from Level at the sapwood
-        /// boundary to 0 at ExtDistance / 2. Example: Level 6000, ExtDistance 400, d_zabolon 200,
+        /// Length allowed at radius sqrt(top² + left²). It falls linearly from llog at the sapwood
+        /// boundary to 0 at d_ext / 2. Example: llog 6000, d_ext 400, d_zabolon 200,
         /// radius 150 gives h 100, w 50, result 3000.
         /// </summary>
         public static int GetLengthShort(log_describe log_d, double top, double left)
         {
             double h, w;
-            h = (log_d.ExtDistance - log_d.d_zabolon) / 2d;
+            h = (log_d.d_ext - log_d.d_zabolon) / 2d;
             w = Math.Sqrt(Math.Pow(top, 2) + Math.Pow(left, 2)) - log_d.d_zabolon / 2;
-            // Points on or inside the sapwood boundary get the full Level.
+            // Points on or inside the sapwood boundary get the full llog.
             if (w <= 0)
-                return log_d.Level;
+                return log_d.llog;
             else
             {
                 double z = h - w;
-                int lm = (int)Math.Round((log_d.Level * z) / h, 0);
+                int lm = (int)Math.Round((log_d.llog * z) / h, 0);
                 return lm;
             }
         }
@@ -105,8 +105,8 @@ namespace CutLog
         /// </summary>
         public static int GetHWMax(log_describe log_d, double topleft, double l)
         {
-            double a = (log_d.ExtDistance - log_d.d_zabolon) / 2d;
-            double h = log_d.Level;
+            double a = (log_d.d_ext - log_d.d_zabolon) / 2d;
+            double h = log_d.llog;
             double b = log_d.d_zabolon / 2d;
             double hwmax = Math.Round(Math.Sqrt(Math.Pow(b + a - (l * a) / h, 2) - Math.Pow(topleft, 2)),0);
             return (int)hwmax;
@@ -114,7 +114,7 @@ namespace CutLog
         public static int GetLengthReal(ref bool inside, log_describe log_d, double top, double left, int h, int w, int l, bool turn)
         {
             // inside is reset first so every early return of 0 leaves it false; it turns true only
-            // for pieces within ExtDistance.
+            // for pieces within d_ext.
             inside = false;
             double hypo1, hypo2, hypo3, hypo4, d1, d2;
             // A turned piece swaps width and height. Height is negated in both cases, so top + h
@@ -172,20 +172,20 @@ namespace CutLog
             d2 = Math.Max(d2, hypo3);
             d2 = Math.Max(d2, hypo4);
             // The farthest corner (as a diameter) decides the zone: between d_zabolon and
-            // ExtDistance the length is cut back, at or inside d_zabolon the full length fits, and
-            // at or beyond ExtDistance the piece is rejected with 0.
-            if (d2 < log_d.ExtDistance & d2 > log_d.d_zabolon)
+            // d_ext the length is cut back, at or inside d_zabolon the full length fits, and
+            // at or beyond d_ext the piece is rejected with 0.
+            if (d2 < log_d.d_ext & d2 > log_d.d_zabolon)
             {
                 inside = true;
-                // Sapwood span split at d2 in the ratio (ExtDistance - d2) : (d2 - d_zabolon).
-                // Example: Level 6000, ExtDistance 400, d_zabolon 200, d2 300 gives n = 6000 / 2 =
-                // 3000, so Level - n = 3000.
-                int n = (int)Math.Round(log_d.Level / (1 + (log_d.ExtDistance - d2) / (d2 - log_d.d_zabolon)));
-                if ((log_d.Level - n) >= l)
+                // Sapwood span split at d2 in the ratio (d_ext - d2) : (d2 - d_zabolon).
+                // Example: llog 6000, d_ext 400, d_zabolon 200, d2 300 gives n = 6000 / 2 =
+                // 3000, so llog - n = 3000.
+                int n = (int)Math.Round(log_d.llog / (1 + (log_d.d_ext - d2) / (d2 - log_d.d_zabolon)));
+                if ((log_d.llog - n) >= l)
                     return l;
                 else
                     if ((double)n / (double)(l) > 0.015)
-                        return log_d.Level - n;
+                        return log_d.llog - n;
                     else
                         return l;
             }
@@ -193,7 +193,7 @@ namespace CutLog
                 if (d2 <= log_d.d_zabolon)
                     {
                         inside = true;
-                        return Math.Min(log_d.Level, l);
+                        return Math.Min(log_d.llog, l);
                     }
                 else
                     return 0;

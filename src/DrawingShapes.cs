@@ -81,7 +81,7 @@ namespace CutLog
 
 			// Lengths and diameters are kept doubled in log_d (a 30 cm diameter is stored as 60)
 			// and halved again wherever they are shown or written to circ.
-			log_d.Level = 2 * Convert.ToInt32(CutLogDatabase.tasks.Rows[rowtask]["l"].ToString());
+			log_d.llog = 2 * Convert.ToInt32(CutLogDatabase.tasks.Rows[rowtask]["l"].ToString());
 			if(diameter == 0)
 				log_d.d_main = 2 * Convert.ToInt32(CutLogDatabase.parameters1.Rows[0]["d_start"].ToString());
 			else
@@ -198,7 +198,7 @@ namespace CutLog
 					// Each new board is offset by its index: board 3 starts 15 mm above and 6 mm
 					// to the right of board 0, so unplaced boards do not lie exactly on top of one
 					// another.
-					double topx = log_d.ExtDistance/2 - i * 5; // координаты в ММ
+					double topx = log_d.d_ext/2 - i * 5; // координаты в ММ
 					double leftx = cent_left/scale + i * 2;
 					dr_mov_new["topx"] = topx;
 					dr_mov_new["leftx"] = leftx;
@@ -355,8 +355,8 @@ namespace CutLog
 					}
 				}
 			}
-			exfact = v2*100/log_d.Ratio; // фактический выход в процентах
-			exzachet = vol*100/log_d.Ratio; // приближенный выход зачетный
+			exfact = v2*100/log_d.v; // фактический выход в процентах
+			exzachet = vol*100/log_d.v; // приближенный выход зачетный
 		}
 		
 		///////////////
@@ -398,13 +398,13 @@ namespace CutLog
 				verswrited = Convert.ToInt32(dr_circ[0]["vers"].ToString());
 			
 			// sender is null when called from bscale_Click, which only rebuilds controls at a new
-			// panel width; in that case ExtDistance, vers and Ratio keep their current values and
+			// panel width; in that case d_ext, vers and v keep their current values and
 			// the missing-row check is skipped.
 			if(sender != null)
 			{
 				if(dr_circ.Length == 1) // если нашли значение	
 				{
-					log_d.ExtDistance = 2 * Convert.ToInt32(dr_circ[0]["d_ext"].ToString());
+					log_d.d_ext = 2 * Convert.ToInt32(dr_circ[0]["d_ext"].ToString());
 					if(diameter == 0)
 						log_d.vers = Convert.ToInt32(dr_circ[0]["vers"].ToString());
 					else
@@ -427,9 +427,9 @@ namespace CutLog
 					// Reset after the first load so later diameter switches take vers from the
 					// stored circ row instead of the variant passed to the constructor.
 					diameter = 0;
-					// Ratio is the divisor in GetOutPercent; when v cannot be parsed it becomes 0
+					// log_d.v is the divisor in GetOutPercent; when v cannot be parsed it becomes 0
 					// and both yield percentages come out as infinity or NaN.
-					if(!double.TryParse(dr_circ[0]["v"].ToString(), out log_d.Ratio))log_d.Ratio = 0;
+					if(!double.TryParse(dr_circ[0]["v"].ToString(), out log_d.v))log_d.v = 0;
 				} 
 				else return;
 			}   
@@ -439,8 +439,8 @@ namespace CutLog
 			CutLogDatabase.adapt_mov.Fill(mov);
 
 			label1.Text = "Основной диаметр " + Convert.ToString(log_d.d_main/2);
-			label2.Text = "Диаметр комеля " + Convert.ToString(log_d.ExtDistance/2);
-			label3.Text = "Длина " + Convert.ToString(log_d.Level/2);
+			label2.Text = "Диаметр комеля " + Convert.ToString(log_d.d_ext/2);
+			label3.Text = "Длина " + Convert.ToString(log_d.llog/2);
 			label7.Text = (log_d.vers + 1).ToString(); 
 
 			mm_zabolon.Maximum = log_d.d_main/2;
@@ -453,7 +453,7 @@ namespace CutLog
 			checked_nuclear.Checked = Convert.ToBoolean(dr_circ[0]["checked_nuclear"].ToString());
 
 			CircExt1 = new CircExt(this,log_d);
-			CircExt1.DiameterMm = log_d.ExtDistance;
+			CircExt1.DiameterMm = log_d.d_ext;
 			diameter_main = (int)(log_d.d_main*scale);
 
 			mm_zabolon.Enabled = checked_zabolon.Checked;

@@ -36,13 +36,13 @@ namespace CutLog
         private IContainer components = null;
 
         /// <summary>
-        /// ind is a row index into CutLogDatabase.tasks. Level is stored doubled, like every length
+        /// ind is a row index into CutLogDatabase.tasks. llog is stored doubled, like every length
         /// handed to log_d.
         /// </summary>
         public printlayout(int ind)
         {
             nn_task = Convert.ToInt32(CutLogDatabase.tasks.Rows[ind]["nn"].ToString());
-            log_d.Level = 2 * Convert.ToInt32(CutLogDatabase.tasks.Rows[ind]["l"].ToString());
+            log_d.llog = 2 * Convert.ToInt32(CutLogDatabase.tasks.Rows[ind]["l"].ToString());
             tasks_checked_zabolon = Convert.ToBoolean(CutLogDatabase.tasks.Rows[ind]["checked_zabolon"].ToString());
             tasks_checked_nuclear = Convert.ToBoolean(CutLogDatabase.tasks.Rows[ind]["checked_nuclear"].ToString());
             percent_zabolon = Convert.ToInt32(CutLogDatabase.tasks.Rows[ind]["percent_zabolon"].ToString());
@@ -284,9 +284,9 @@ namespace CutLog
                     // later diameters are drawn.
                     if (drs1.Length == 1)
                     {
-                        log_d.ExtDistance = 2 * Convert.ToInt32(drs1[0]["d_ext"].ToString());
-                        // An unparsable v leaves Ratio at 0.
-                        if (!double.TryParse(drs1[0]["v"].ToString(), out log_d.Ratio)) log_d.Ratio = 0;
+                        log_d.d_ext = 2 * Convert.ToInt32(drs1[0]["d_ext"].ToString());
+                        // An unparsable v leaves log_d.v at 0.
+                        if (!double.TryParse(drs1[0]["v"].ToString(), out log_d.v)) log_d.v = 0;
                     }
                     else { redPen.Dispose(); myfont.Dispose(); swat.Dispose(); return; }
                     movingtemp.Clear();

@@ -8,13 +8,15 @@ namespace CutLog
         /// <summary>Диаметр сечения допуска (мм)</summary>
         public int d_main;
         /// <summary>Диаметр сечения допуска (мм), до которого равномерная подача</summary>
-        public int ExtDistance;
+        public int d_ext;
         /// <summary>Диаметр сечения заболони (мм), если извлекается</summary>
         public int d_zabolon;
         /// <summary>Диаметр сечения ложного ядра (мм)</summary>
         public int d_nuclear;
-        public int Level;
-        public double Ratio;
+        /// <summary>Длина бревна</summary>
+        public int llog;
+        /// <summary>Объем бревна (куб. м)</summary>
+        public double v;
         /// <summary>Версия алгоритма раскроя (нужна при открытии сохраненного файла)</summary>
         public int vers;
     }

@@ -22,7 +22,7 @@ namespace CutLog
         {
             thisform = form;
             // своя копия: paintpanel отбросит панель, если форма уже перешла на другой диаметр
-            log_d = new log_describe { d_main = log_d_.d_main, ExtDistance = log_d_.ExtDistance, d_zabolon = log_d_.d_zabolon, d_nuclear = log_d_.d_nuclear, Level = log_d_.Level, Ratio = log_d_.Ratio, vers = log_d_.vers };
+            log_d = new log_describe { d_main = log_d_.d_main, d_ext = log_d_.d_ext, d_zabolon = log_d_.d_zabolon, d_nuclear = log_d_.d_nuclear, llog = log_d_.llog, v = log_d_.v, vers = log_d_.vers };
             Width = thisform.verswidth;
             Height = 0;
             Left = thisform.ClientSize.Width - Width;

@@ -162,10 +162,10 @@ namespace CutLog.Forms
             while (i1 < VariantTable.Rows.Count)
             {
                 d.d_main = Convert.ToInt32(VariantTable.Rows[i1]["d_main"].ToString());
-                d.ExtDistance = Convert.ToInt32(VariantTable.Rows[i1]["d_ext"].ToString());
+                d.d_ext = Convert.ToInt32(VariantTable.Rows[i1]["d_ext"].ToString());
                 d.d_zabolon = Convert.ToInt32(VariantTable.Rows[i1]["mm_zabolon"].ToString());
-                d.Level = Convert.ToInt32(VariantTable.Rows[i1]["llog"].ToString());
-                d.Ratio = Convert.ToDouble(VariantTable.Rows[i1]["v"].ToString());
+                d.llog = Convert.ToInt32(VariantTable.Rows[i1]["llog"].ToString());
+                d.v = Convert.ToDouble(VariantTable.Rows[i1]["v"].ToString());
 
                 int vrs = Convert.ToInt32(VariantTable.Rows[i1]["mvers"].ToString());
                 int y = 0;
@@ -238,10 +238,10 @@ namespace CutLog.Forms
                     r.Height = CircuitCell.CellHeight;
                     r1.Height = CircuitCell.CellHeight;
 
-                    // A full cell width stands for the whole log volume. With Ratio 0.2 and v
+                    // A full cell width stands for the whole log volume. With d.v 0.2 and v
                     // 0.12, the yellow bar fills 60% of the cell.
-                    r.Width = (int)(v / d.Ratio * CircuitCell.CellWidth);
-                    r1.Width = (int)(v1 / d.Ratio * CircuitCell.CellWidth);
+                    r.Width = (int)(v / d.v * CircuitCell.CellWidth);
+                    r1.Width = (int)(v1 / d.v * CircuitCell.CellWidth);
 
                     ChartPanel.Controls.Add(r);
                     ChartPanel.Controls.Add(r1);

@@ -495,12 +495,12 @@ namespace CutLog.Forms
                 int qty = Convert.ToInt32(mov_tab.Rows[i]["qtylog"].ToString());
                 // формируем объект макет
                 plan.d_main = Convert.ToInt32(mov_tab.Rows[i]["d_main"].ToString());
-                plan.ExtDistance = Convert.ToInt32(mov_tab.Rows[i]["d_ext"].ToString());
+                plan.d_ext = Convert.ToInt32(mov_tab.Rows[i]["d_ext"].ToString());
                 // With checked_zabolon off this equals d_main.
                 plan.d_zabolon = Convert.ToInt32(mov_tab.Rows[i]["mm_zabolon"].ToString());
-                plan.Level = Convert.ToInt32(mov_tab.Rows[i]["llog"].ToString());
-                plan.Ratio = Convert.ToDouble(mov_tab.Rows[i]["v"].ToString()); // объем одного бревна текущего диаметра
-                vlog += plan.Ratio * qty; // будем искать процент полезного выхода
+                plan.llog = Convert.ToInt32(mov_tab.Rows[i]["llog"].ToString());
+                plan.v = Convert.ToDouble(mov_tab.Rows[i]["v"].ToString()); // объем одного бревна текущего диаметра
+                vlog += plan.v * qty; // будем искать процент полезного выхода
                 while (i < mov_tab.Rows.Count && plan.d_main == Convert.ToInt32(mov_tab.Rows[i]["d_main"].ToString()))
                 { // для каждой позиции раскладки - доски
                     bool flagtop = false;

@@ -8,7 +8,7 @@ namespace CutLog.Tests
         // бревно 300 мм с комлем 320, длина 6000, сердцевина 50 (все удвоено)
         static log_describe Log()
         {
-            return new log_describe { d_main = 600, ExtDistance = 640, d_zabolon = 600, d_nuclear = 100, Level = 12000 };
+            return new log_describe { d_main = 600, d_ext = 640, d_zabolon = 600, d_nuclear = 100, llog = 12000 };
         }
 
         [Fact]
@@ -39,7 +39,7 @@ namespace CutLog.Tests
         [Fact]
         public void GetLengthShort_falls_linearly_in_the_sapwood_and_GetHWMax_inverts_it()
         {
-            log_describe d = new log_describe { ExtDistance = 400, d_zabolon = 200, Level = 6000 };
+            log_describe d = new log_describe { d_ext = 400, d_zabolon = 200, llog = 6000 };
             Assert.Equal(6000, CutLogDatabase.GetLengthShort(d, 60, 80));
             Assert.Equal(3000, CutLogDatabase.GetLengthShort(d, 90, 120));
             Assert.Equal(0, CutLogDatabase.GetLengthShort(d, 120, 160));
