@@ -27,7 +27,7 @@ namespace CutLog.Forms
 
         public SQLiteDataAdapter VariantAdapter = new SQLiteDataAdapter();
         public DataTable VariantTable = new DataTable();
-        public DataTable MovingTable = new DataTable();
+        public DataTable MovTable = new DataTable();
         public int nn_task = -1;
 
         // Переменная для хранения смещения при перетаскивании
@@ -95,18 +95,18 @@ namespace CutLog.Forms
                 VariantAdapter.UpdateCommand.Parameters.Add("@ch", DbType.Boolean);
                 VariantAdapter.UpdateCommand.Parameters.Add("@nn", DbType.Int32);
 
-                VariantAdapter.Fill(MovingTable);
+                VariantAdapter.Fill(MovTable);
                 // The display column is added after Fill, e.g. w 150, h 50, l 6000 gives "150 x 50
                 // x 6000".
-                MovingTable.Columns.Add("sz");
-                for (int i = 0; i < MovingTable.Rows.Count; i++)
+                MovTable.Columns.Add("sz");
+                for (int i = 0; i < MovTable.Rows.Count; i++)
                 {
-                    MovingTable.Rows[i]["sz"] = MovingTable.Rows[i]["w"].ToString().Trim() + " x " + MovingTable.Rows[i]["h"].ToString().Trim() + " x " + MovingTable.Rows[i]["l"].ToString().Trim();
+                    MovTable.Rows[i]["sz"] = MovTable.Rows[i]["w"].ToString().Trim() + " x " + MovTable.Rows[i]["h"].ToString().Trim() + " x " + MovTable.Rows[i]["l"].ToString().Trim();
                 }
 
                 grid1.AutoGenerateColumns = false;
-                grid1.DataSource = MovingTable;
-                // LoadVariants replaces the adapter's SelectCommand, so MovingTable is filled only
+                grid1.DataSource = MovTable;
+                // LoadVariants replaces the adapter's SelectCommand, so MovTable is filled only
                 // once, here.
                 LoadVariants();
             }
@@ -157,7 +157,7 @@ namespace CutLog.Forms
             int x1 = 0;
             Boolean b;
             log_describe d = new log_describe();
-            int top1 = 13;
+            int left1 = 13;
 
             while (i1 < VariantTable.Rows.Count)
             {
@@ -263,11 +263,11 @@ namespace CutLog.Forms
                 l.MouseUp += pl_MouseUp;
                 // d_main is doubled, so 300 is labelled D150.
                 l.Text = "D" + (d.d_main / 2).ToString();
-                l.Left = top1;
+                l.Left = left1;
                 l.Top = 5;
                 l.AutoSize = true;
                 pt.Controls.Add(l);
-                top1 += CircuitCell.CellWidth;
+                left1 += CircuitCell.CellWidth;
 
                 MaxLeft = Math.Max(MaxLeft, x1);
                 x1 += CircuitCell.CellWidth;
@@ -411,11 +411,11 @@ namespace CutLog.Forms
 
         private void button1_Click(object sender, EventArgs e)
         {
-            for (int i = 0; i < MovingTable.Rows.Count; i++)
+            for (int i = 0; i < MovTable.Rows.Count; i++)
             {
                 // Every row is written back, not only the changed ones.
-                VariantAdapter.UpdateCommand.Parameters["@ch"].Value = (Boolean)MovingTable.Rows[i]["ch"];
-                VariantAdapter.UpdateCommand.Parameters["@nn"].Value = Convert.ToInt32(MovingTable.Rows[i]["nn"].ToString());
+                VariantAdapter.UpdateCommand.Parameters["@ch"].Value = (Boolean)MovTable.Rows[i]["ch"];
+                VariantAdapter.UpdateCommand.Parameters["@nn"].Value = Convert.ToInt32(MovTable.Rows[i]["nn"].ToString());
                 VariantAdapter.UpdateCommand.ExecuteNonQuery();
             }
 

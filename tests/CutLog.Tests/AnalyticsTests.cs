@@ -95,7 +95,7 @@ namespace CutLog.Tests
             Button refresh = TestDb.Field<Button>(a, "button1");
             Assert.False(refresh.Visible);
 
-            int row = Enumerable.Range(0, a.MovingTable.Rows.Count).Single(i => Convert.ToInt32(a.MovingTable.Rows[i]["nn"]) == 3);
+            int row = Enumerable.Range(0, a.MovTable.Rows.Count).Single(i => Convert.ToInt32(a.MovTable.Rows[i]["nn"]) == 3);
             grid.Rows[row].Cells["ch"].Value = true;
             Assert.True(refresh.Visible);
             refresh.PerformClick();
