@@ -144,28 +144,28 @@ namespace CutLog
                     return 0;
             if (log_d.d_nuclear > 0)
             {
-                bool flip = false;
+                bool cross_vertical = false;
                 // An edge that crosses the vertical axis passes the centre row, so its top and
                 // bottom must each keep half of d_nuclear from it; crossing both axes puts the
                 // centre inside the piece and always rejects it.
                 if (Math.Sign(left) != Math.Sign(left+w))
                 {
-                    flip = true;
+                    cross_vertical = true;
                     if (Math.Sign(top) * top * 2 < log_d.d_nuclear) 
                         return 0;
                     if (Math.Sign(top+h) * (top+h) * 2 < log_d.d_nuclear)
                         return 0;
                 }
-                bool yoke = false;
+                bool cross_horizontal = false;
                 if (Math.Sign(top) != Math.Sign(top+h))
                 {
-                    yoke = true;
+                    cross_horizontal = true;
                     if (Math.Sign(left) * left * 2 < log_d.d_nuclear)
                         return 0;
                     if (Math.Sign(left+w) * (left+w) * 2 < log_d.d_nuclear)
                         return 0;
                 }
-                if (flip && yoke)
+                if (cross_vertical && cross_horizontal)
                     return 0;
             }
             d2 = Math.Max(hypo1, hypo2);
