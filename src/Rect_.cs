@@ -166,12 +166,12 @@ namespace CutLog
             if (select) e.Graphics.FillRectangle(Brushes.Red, 0, 0, Width - 1, Height - 1);
             Pen brd = new Pen(select ? Color.Red : Color.Gray, 1);
             e.Graphics.DrawRectangle(brd, new Rectangle(0, 0, Width - 1, Height - 1));
-            string sprace;
-            if (turn) sprace = "\n";
-            else sprace = " ";
+            string space;
+            if (turn) space = "\n";
+            else space = " ";
             // длина - реальная, если доска выходит короче
             int len = (l_real > 0 && l_real < l) ? l_real : l;
-            string str = (h / 2).ToString() + " x" + sprace + (w / 2).ToString() + " x" + sprace + (len / 2).ToString();
+            string str = (h / 2).ToString() + " x" + space + (w / 2).ToString() + " x" + space + (len / 2).ToString();
             Font fnt = new Font("Arial", 6, FontStyle.Bold);
             SolidBrush wrt = new SolidBrush(select ? Color.White : Color.Green);
             e.Graphics.DrawString(str, fnt, wrt, 1.0F, 1.0F);

@@ -14,21 +14,21 @@ namespace CutLog
         public vers_panel thisparent;
         private SolidBrush brw = new SolidBrush(Color.White);
         public Color selectcolor = Color.White;
-        public int Margin = 0;
+        public int margin = 0;
         public vers_circ(vers_panel thispar, int vrs, log_describe log_d_, int nn_task, DataTable mvn, SQLiteDataAdapter admvn)
         {
             thisparent = thispar;
             this.BackColor = Color.White;
             vers = vrs;
-            Margin = 64;
+            margin = 64;
             // The circle is square and fills the panel width less the margin, half of which is
             // left on each side.
-            this.Width = thisparent.Width - Margin;
+            this.Width = thisparent.Width - margin;
             this.Height = this.Width;
             // It is placed below the panel's current height, so each new variant stacks under the
             // previous ones.
-            this.Top = thisparent.Height + Margin / 2;
-            this.Left = Margin / 2;
+            this.Top = thisparent.Height + margin / 2;
+            this.Left = margin / 2;
             // Pixels per unit of log diameter, used to scale the pieces to the circle. For
             // example, a width of 336 px and d_main 240 give 1.4.
             double scale = (double)this.Width / log_d_.d_main;
@@ -60,8 +60,8 @@ namespace CutLog
             admvn.SelectCommand.Parameters.Add("vers",
                             DbType.Int32).Value = vrs;
             admvn.Fill(mvn);
-            int hr, wr, lr, nn, lcorr;
-            double topx, leftx, stoim;
+            int hr, wr, lr, lcorr;
+            double topx, leftx;
             bool turn;
             Rect_vers ww_;
 
@@ -71,7 +71,6 @@ namespace CutLog
                 hr = Convert.ToInt32(mvn.Rows[i]["h"].ToString());
                 wr = Convert.ToInt32(mvn.Rows[i]["w"].ToString());
                 lr = Convert.ToInt32(mvn.Rows[i]["l"].ToString());
-                nn = Convert.ToInt32(mvn.Rows[i]["nn"].ToString());
                 topx = Convert.ToDouble(mvn.Rows[i]["topx"].ToString());
                 leftx = Convert.ToDouble(mvn.Rows[i]["leftx"].ToString());
                 turn = Convert.ToBoolean(mvn.Rows[i]["turn"].ToString());
@@ -81,7 +80,6 @@ namespace CutLog
                 lcorr = CutLogDatabase.GetLengthReal(ref success, thisparent.log_d, topx, leftx, 2 * hr, 2 * wr, 2 * lr, turn);
                 // Pieces with no usable length are skipped and not drawn.
                 if (lcorr <= 0) { i++; continue; }
-                stoim = Convert.ToDouble(mvn.Rows[i]["stoim"].ToString());
 
                 // Half of lcorr is passed because Rect_vers doubles it again. Integer division
                 // drops 1 from an odd length.
@@ -188,7 +186,7 @@ namespace CutLog
 
             // The offsets are measured from the log centre. Half the margin matches the circle's
             // Left.
-            Left = thisparent.Margin / 2 + (int)Math.Round(thisparent.Width / 2 + left * scale, 0);
+            Left = thisparent.margin / 2 + (int)Math.Round(thisparent.Width / 2 + left * scale, 0);
             // Screen Y grows downward, so a positive top moves the piece up from the centre.
             Top = thisparent.Top + (int)Math.Round(thisparent.Height / 2 - top * scale, 0);
 
@@ -213,10 +211,10 @@ namespace CutLog
             Pen brd = new Pen(Color.Gray, 1);
             e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
             e.Graphics.DrawRectangle(brd, new Rectangle(0, 0, Width - 1, Height - 1));
-            string str, sprace;
+            string str, space;
             // Turned pieces are tall and narrow, so each size goes on its own line.
-            if (turn) sprace = "\n";
-            else sprace = " ";
+            if (turn) space = "\n";
+            else space = " ";
 
             Font fnt = new Font("Arial", 6, FontStyle.Bold);
             SolidBrush wrt = new SolidBrush(Color.Green);
@@ -225,7 +223,7 @@ namespace CutLog
             {
                 // The values are halved again to show the sizes in the same units the database
                 // stores.
-                str = (HeightMm / 2).ToString() + " x" + sprace + (WidthMm / 2).ToString() + " x" + sprace + (l_real / 2).ToString();
+                str = (HeightMm / 2).ToString() + " x" + space + (WidthMm / 2).ToString() + " x" + space + (l_real / 2).ToString();
                 e.Graphics.DrawString(str, fnt, wrt, 1.0F, 1.0F);
             }
 
