@@ -216,9 +216,9 @@ namespace CutLog
             {
                 // The new diameter is twice the cursor's distance from the centre, so dragging
                 // works from any point on the rim.
-                int radius = e.X - Width / 2;
+                int x = e.X - Width / 2;
                 int y = e.Y - Width / 2;
-                diameter_ = Convert.ToInt32(2 * Math.Sqrt(radius * radius + y * y) - 0);
+                diameter_ = Convert.ToInt32(2 * Math.Sqrt(x * x + y * y));
 
                 // Only the Zabolon and Nuclear classes attach these mouse handlers, so only those
                 // names reach this point. Both prefixes are 11 characters long.
