@@ -169,19 +169,19 @@ namespace CutLog
             ev.Graphics.PageUnit = GraphicsUnit.Pixel;
             //в 1 дюйме 100 пекселей. скэйл - масштаб
 
-            float xScale;
+            float circle_W;
             // MarginBounds is in hundredths of an inch while PageUnit is Pixel, so Dpi/100
             // converts. At 600 dpi a left bound of 100 gives xMargin 600.
-            float xFullScale = ev.Graphics.DpiX / 100;
+            float xScale = ev.Graphics.DpiX / 100;
             float yScale = ev.Graphics.DpiY / 100;
 
-            float xMargin = ev.MarginBounds.Left * xFullScale;
+            float xMargin = ev.MarginBounds.Left * xScale;
             float yMargin = ev.MarginBounds.Top * yScale;
 
-            float full_W = ev.MarginBounds.Width * xFullScale;
+            float full_W = ev.MarginBounds.Width * xScale;
             float bodyHeight = ev.MarginBounds.Height * yScale;
 
-            float tempdiam1, shag_x, shag_y;
+            float center_y, center_x, shag_y;
             float bodyBottom = yMargin + bodyHeight;
 
             yMargin = ev.MarginBounds.Top * yScale;
@@ -193,31 +193,31 @@ namespace CutLog
                 if (!ev.PageSettings.Landscape)
                 {
 
-                    // xScale is the circle's side in pixels, the same for every diameter, so each
-                    // log fills the same square. With full_W 4500 and two columns: xScale 2070 and
+                    // circle_W is the circle's side in pixels, the same for every diameter, so each
+                    // log fills the same square. With full_W 4500 and two columns: circle_W 2070 and
                     // gap tekusw 405.
                     if (column == 1)
                     {
-                        xScale = (float)(full_W * 0.74);
+                        circle_W = (float)(full_W * 0.74);
 
-                        tekusw = xScale * 0.1f; //смещение
+                        tekusw = circle_W * 0.1f; //смещение
                         
                     }
                     else if (column == 2)
                     {
-                        xScale = (float)(full_W * 0.46);
+                        circle_W = (float)(full_W * 0.46);
                         
-                        tekusw = ((float)1.1 * full_W - (float)column * xScale) / (float)column; //смещение
+                        tekusw = ((float)1.1 * full_W - column * circle_W) / column; //смещение
                     }
                     else if (column == 3)
                     {
-                        xScale = (float)(full_W * 0.31);
-                        tekusw = (full_W  - (float)column * xScale) / (float)column; //смещение
+                        circle_W = (float)(full_W * 0.31);
+                        tekusw = (full_W  - column * circle_W) / column; //смещение
                     }
                     else if (column == 4)
                     {
-                        xScale = (float)(full_W * 0.21);
-                        tekusw = (full_W  - (float)column * xScale) / (float)column; //смещение
+                        circle_W = (float)(full_W * 0.21);
+                        tekusw = (full_W  - column * circle_W) / column; //смещение
                     }
                     else return;
                 }
@@ -233,51 +233,51 @@ namespace CutLog
             float xMar;
 
             //progonka po vsem diametram circ
-            while (bodyBottom >= yMargin + xScale && diam1 <= diam2)
+            while (bodyBottom >= yMargin + circle_W && diam1 <= diam2)
             {
                 xMar = xMargin;
 
                 for (int clmn = column; clmn > 0 && diam1 <= diam2; clmn--)
                 {
-                    // shag_y is pixels per millimetre: xScale 1800 at diam1 300 gives 6. shag_x
-                    // and tempdiam1 hold the circle centre's x and y.
-                    shag_y = xScale / diam1;
-                    shag_x = xMar + xScale / 2;
-                    tempdiam1 = yMargin + xScale / 2; // центр диаметра
+                    // shag_y is pixels per millimetre: circle_W 1800 at diam1 300 gives 6. center_x
+                    // and center_y hold the circle centre's x and y.
+                    shag_y = circle_W / diam1;
+                    center_x = xMar + circle_W / 2;
+                    center_y = yMargin + circle_W / 2; // центр диаметра
 
                     int kof = 1;
                     // Fonts are one point smaller for diameters under 400.
                     if (diam1 < 400) kof = 0;    
-                    Font myfont, swat;
+                    Font myfont, boldfont;
                     if (column == 4)
                     {
                         myfont = new Font("Arial", (3 - kof));
-                        swat = new System.Drawing.Font("Arial", (4 - kof), FontStyle.Bold);
+                        boldfont = new System.Drawing.Font("Arial", (4 - kof), FontStyle.Bold);
                     }
                     else if (column == 3)
                     {
                         myfont = new Font("Arial", (4 - kof));
-                        swat = new System.Drawing.Font("Arial", (5 - kof), FontStyle.Bold);
+                        boldfont = new System.Drawing.Font("Arial", (5 - kof), FontStyle.Bold);
                     }
                     else if (column == 2)
                     {
                         myfont = new Font("Arial", (5 - kof));
-                        swat = new System.Drawing.Font("Arial", (6 - kof), FontStyle.Bold);
+                        boldfont = new System.Drawing.Font("Arial", (6 - kof), FontStyle.Bold);
                     }
                     else
                     {
                         myfont = new Font("Arial", (6 - kof));
-                        swat = new System.Drawing.Font("Arial", (7 - kof), FontStyle.Bold);
+                        boldfont = new System.Drawing.Font("Arial", (7 - kof), FontStyle.Bold);
                     }
 
                     // Black, 1 pixel wide; disposed with the fonts at the end of each column pass.
-                    Pen redPen = new Pen(Color.Black, 1);
+                    Pen blackPen = new Pen(Color.Black, 1);
                     ev.Graphics.DrawString("D=" + diam1.ToString(), myfont, Brushes.Black, xMar, yMargin, new StringFormat());
-                    ev.Graphics.DrawEllipse(redPen, new RectangleF(xMar, yMargin, xScale, xScale));
+                    ev.Graphics.DrawEllipse(blackPen, new RectangleF(xMar, yMargin, circle_W, circle_W));
                     // d_main is doubled, and moving stores d_main doubled too (queried with diam1
                     // * 2), while circ stores it plain.
                     log_d.d_main = 2 * diam1;
-                    DataRow[] drs1, drs2, drs3;
+                    DataRow[] drs1;
                     //выберем внешний диаметр
                     drs1 = circtemp.Select("d_main = " + diam1.ToString() + " and nn_task = " + nn_task.ToString());
                     // Zero or duplicate circ rows for a diameter end the whole job here, before
@@ -288,7 +288,7 @@ namespace CutLog
                         // An unparsable v leaves log_d.v at 0.
                         if (!double.TryParse(drs1[0]["v"].ToString(), out log_d.v)) log_d.v = 0;
                     }
-                    else { redPen.Dispose(); myfont.Dispose(); swat.Dispose(); return; }
+                    else { blackPen.Dispose(); myfont.Dispose(); boldfont.Dispose(); return; }
                     movingtemp.Clear();
                     // vers from the matched circ row picks which stored layout of this diameter is
                     // drawn.
@@ -314,12 +314,11 @@ namespace CutLog
                         // по номеру семплиста ищем длину, высоту и ширину
                         getWHLbyNN(j, ref w, ref h, ref l);
 
-                        int nnn = Convert.ToInt32(movingtemp.Rows[j]["nn"].ToString());
                         float topx = Convert.ToInt32(movingtemp.Rows[j]["topx"].ToString());
                         float leftx = Convert.ToInt32(movingtemp.Rows[j]["leftx"].ToString());
                         bool turn = Convert.ToBoolean(movingtemp.Rows[j]["turn"].ToString());
-                        bool kakoi = false;
-                        float rr = CutLogDatabase.GetLengthReal(ref kakoi, log_d, (int)topx, (int)leftx, (int)h * 2, (int)w * 2, (int)l * 2, turn) / 2;
+                        bool inside = false;
+                        float rr = CutLogDatabase.GetLengthReal(ref inside, log_d, (int)topx, (int)leftx, (int)h * 2, (int)w * 2, (int)l * 2, turn) / 2;
                         // A board counts toward the extremes only when GetLengthReal returns a
                         // positive length.
                         if (rr <= 0)
@@ -364,20 +363,20 @@ namespace CutLog
                         // Gap from the lowest board edge to the circle bottom: radius 150 and
                         // min_left -120 give 30 mm.
                         double z = max_diam + min_left;
-                        ev.Graphics.DrawString(z.ToString() + " mm", swat, Brushes.Black, xMar + (float)(xScale / 2) - (float)60, yMargin + xScale - (float)z * (float)shag_y + 22, new System.Drawing.StringFormat());
+                        ev.Graphics.DrawString(z.ToString() + " mm", boldfont, Brushes.Black, xMar + circle_W / 2 - 60, yMargin + circle_W - (float)z * shag_y + 22, new System.Drawing.StringFormat());
                     }
 
                     if (max_up > 0)    //если есть верх
                     {
                         double z = max_diam - max_up;
-                        ev.Graphics.DrawString(z.ToString() + " mm", swat, Brushes.Black, xMar + xScale / 2 - 60, yMargin + (float)z * (float)shag_y - 70 - kof * 2, new System.Drawing.StringFormat());
+                        ev.Graphics.DrawString(z.ToString() + " mm", boldfont, Brushes.Black, xMar + circle_W / 2 - 60, yMargin + (float)z * shag_y - 70 - kof * 2, new System.Drawing.StringFormat());
                     }
 
                     if (max_right > 0)  // если есть правый трапезоид
                     {
                         double z = max_diam - max_right;
-                        ev.Graphics.DrawString(z.ToString(), swat, Brushes.Black, xMar + xScale - (float)z * (float)shag_y + 10, yMargin + (float)(xScale / 2), new System.Drawing.StringFormat());
-                        ev.Graphics.DrawString("mm", swat, Brushes.Black, xMar + xScale - (float)z * (float)shag_y + 10, (float)50 + yMargin + (float)(xScale / 2), new System.Drawing.StringFormat());
+                        ev.Graphics.DrawString(z.ToString(), boldfont, Brushes.Black, xMar + circle_W - (float)z * shag_y + 10, yMargin + circle_W / 2, new System.Drawing.StringFormat());
+                        ev.Graphics.DrawString("mm", boldfont, Brushes.Black, xMar + circle_W - (float)z * shag_y + 10, 50 + yMargin + circle_W / 2, new System.Drawing.StringFormat());
                     }
 
                     if (min_down < 0)    //если есть нижний правый трапезоид  
@@ -391,8 +390,8 @@ namespace CutLog
                         else                 sm = 0.4;
 
                         double z = max_diam + min_down;
-                        ev.Graphics.DrawString(z.ToString(), swat, Brushes.Black, xMar + (float)z * (float)shag_y - (float)sm * 130, yMargin + (float)(xScale / 2), new System.Drawing.StringFormat());
-                        ev.Graphics.DrawString("mm", swat, Brushes.Black, xMar + (float)z * (float)shag_y - (float)sm * 130, (float)50 + yMargin + (float)(xScale / 2), new System.Drawing.StringFormat());
+                        ev.Graphics.DrawString(z.ToString(), boldfont, Brushes.Black, xMar + (float)z * shag_y - (float)sm * 130, yMargin + circle_W / 2, new System.Drawing.StringFormat());
+                        ev.Graphics.DrawString("mm", boldfont, Brushes.Black, xMar + (float)z * shag_y - (float)sm * 130, 50 + yMargin + circle_W / 2, new System.Drawing.StringFormat());
                     }
 
                     int mm_zabolon = Convert.ToInt32(drs1[0]["mm_zabolon"].ToString());
@@ -442,18 +441,17 @@ namespace CutLog
                             float width = Convert.ToInt32(movtemp.Rows[j]["w"].ToString());
                             float lengs = Convert.ToInt32(movtemp.Rows[j]["l"].ToString());
 
-                            int nn1 = Convert.ToInt32(movingtemp.Rows[j2]["nn"].ToString());
                             float topx = Convert.ToInt32(movingtemp.Rows[j2]["topx"].ToString());
                             float leftx = Convert.ToInt32(movingtemp.Rows[j2]["leftx"].ToString());
                             bool turn = Convert.ToBoolean(movingtemp.Rows[j2]["turn"].ToString());
-                            bool kakain = false;
-                            float r = CutLogDatabase.GetLengthReal(ref kakain, log_d, (int)topx, (int)leftx, (int)height * 2, (int)width * 2, (int)lengs * 2, turn) / 2;
+                            bool inside = false;
+                            float r = CutLogDatabase.GetLengthReal(ref inside, log_d, (int)topx, (int)leftx, (int)height * 2, (int)width * 2, (int)lengs * 2, turn) / 2;
 
-                            // Advanced before the kakain test, so skipped boards still consume
+                            // Advanced before the inside test, so skipped boards still consume
                             // their row.
                             j2++;
                             //x1, y2 - координаты картинки
-                            if (!kakain)
+                            if (!inside)
                             {
 
                             }
@@ -463,47 +461,47 @@ namespace CutLog
                                 // millimetres from the centre; y is subtracted because page y
                                 // grows downward. Example: leftx 100 at 6 px/mm gives 300 px right
                                 // of centre.
-                                float x1 = shag_x + shag_y * leftx / 2;
-                                float y2 = tempdiam1 - shag_y * topx / 2;
+                                float x1 = center_x + shag_y * leftx / 2;
+                                float y2 = center_y - shag_y * topx / 2;
 
                                 // A turned board lays its height along x.
-                                if (turn) ev.Graphics.DrawRectangle(redPen, x1, y2, height * shag_y, width * shag_y);
-                                else ev.Graphics.DrawRectangle(redPen, x1, y2, width * shag_y, height * shag_y);
+                                if (turn) ev.Graphics.DrawRectangle(blackPen, x1, y2, height * shag_y, width * shag_y);
+                                else ev.Graphics.DrawRectangle(blackPen, x1, y2, width * shag_y, height * shag_y);
 
                                 // Skips only the label; the rectangle is already drawn.
                                 if (notprinttext) continue;
 
-                                string zzz, probel;
+                                string str, probel;
                                 // A turned board's label is stacked on three lines.
                                 if (turn) probel = "\n"; else probel = " ";
                                 // The label shows r when 0 < r <= lengs, otherwise the nominal
                                 // lengs.
                                 if (r == lengs)
-                                    zzz = height.ToString() + " x" + probel + width.ToString() + " x" + probel + r.ToString();
+                                    str = height.ToString() + " x" + probel + width.ToString() + " x" + probel + r.ToString();
                                 else
                                 if (r > 0 && r < lengs)
-                                    zzz = height.ToString() + " x" + probel + width.ToString() + " x" + probel + r.ToString();
+                                    str = height.ToString() + " x" + probel + width.ToString() + " x" + probel + r.ToString();
                                 else
-                                    zzz = height.ToString() + " x" + probel + width.ToString() + " x" + probel + lengs.ToString();
+                                    str = height.ToString() + " x" + probel + width.ToString() + " x" + probel + lengs.ToString();
 
-                                ev.Graphics.DrawString(zzz, myfont, Brushes.Black, x1 + (float)2, y2 + (float)2);
+                                ev.Graphics.DrawString(str, myfont, Brushes.Black, x1 + 2, y2 + 2);
                             }
 
                         } //while
                         j++;
                     } //while
 
-                    xMar = xMar + xScale + tekusw;
-                    redPen.Dispose();
+                    xMar = xMar + circle_W + tekusw;
+                    blackPen.Dispose();
                     myfont.Dispose();
-                    swat.Dispose();
+                    boldfont.Dispose();
 
                     // The step is always 10 whatever the controls allow: 100 to 700 prints 61
                     // logs.
                     diam1 = diam1 + 10;
                 } //for (int clmn = column; clmn > 0 && diam1 <= diam2; clmn--)
 
-                yMargin = yMargin + xScale + tekusw ;
+                yMargin = yMargin + circle_W + tekusw ;
             } //while
 
             // diam1 keeps its progress between calls, so the next page starts at the first undrawn
