@@ -503,14 +503,14 @@ namespace CutLog.Forms
                 vlog += plan.v * qty; // будем искать процент полезного выхода
                 while (i < mov_tab.Rows.Count && plan.d_main == Convert.ToInt32(mov_tab.Rows[i]["d_main"].ToString()))
                 { // для каждой позиции раскладки - доски
-                    bool flagtop = false;
+                    bool inside = false;
                     int h1 = Convert.ToInt32(mov_tab.Rows[i]["h"].ToString()); // толщина
                     int l1 = Convert.ToInt32(mov_tab.Rows[i]["l"].ToString()); // длина
                     int w1 = Convert.ToInt32(mov_tab.Rows[i]["w"].ToString()); // ширина
                     // Board sizes are passed doubled, the same scale as d_ext, which the query
                     // also doubles.
-                    int llog_real = CutLogDatabase.GetLengthReal(
-                        ref flagtop, plan,
+                    int length_real = CutLogDatabase.GetLengthReal(
+                        ref inside, plan,
                         Convert.ToDouble(mov_tab.Rows[i]["topx"].ToString()),
                         Convert.ToDouble(mov_tab.Rows[i]["leftx"].ToString()),
                         2 * h1, 2 * w1, 2 * l1, Convert.ToBoolean(mov_tab.Rows[i]["turn"].ToString())
@@ -518,7 +518,7 @@ namespace CutLog.Forms
                     // A piece whose usable length comes out shorter than the board length is
                     // dropped. It counts in neither the rows nor the useful volume v, but its log
                     // still counts in vlog.
-                    if (llog_real >= l1) // здесь брасим неликвид
+                    if (length_real >= l1) // здесь брасим неликвид
                     {
                         DataRow dr = temp.NewRow();
                         dr["nn_mov"] = Convert.ToInt32(mov_tab.Rows[i]["nn_mov"].ToString());
@@ -655,7 +655,7 @@ namespace CutLog.Forms
 
             // m is cubic metres per pixel, so the largest volume fills ContentWidth; e.g. maxm 2.0
             // and width 400 give 0.005, and a 0.5 m³ bar is 100 px wide.
-            double m = (double)maxm / ContentWidth; // вычислим коэф - чтобы гистограммы по объему хорошо поместились
+            double m = maxm / ContentWidth; // вычислим коэф - чтобы гистограммы по объему хорошо поместились
             for (i = 0; i < intab.Rows.Count; i++)
             { //для каждой записи update рисуем две полоски
                 int qtyreal = Convert.ToInt32(intab.Rows[i]["qtyreal"].ToString());
