@@ -569,10 +569,9 @@ namespace CutLog
 		{
 			ArrayList al = (ArrayList)arg;
 
-			DrawingShapes form =  (DrawingShapes)((ArrayList)arg)[0];
-			log_describe log_d =  (log_describe)((ArrayList)arg)[1];
-			int nn_task =  (int)((ArrayList)arg)[2];
-			int vers_origin =  (int)((ArrayList)arg)[3];  
+			DrawingShapes form =  (DrawingShapes)al[0];
+			log_describe log_d =  (log_describe)al[1];
+			int nn_task =  (int)al[2];
 			
 			vp = new vers_panel(form, log_d,nn_task,verswrited);
 			
@@ -655,7 +654,7 @@ namespace CutLog
 					textBox1.Visible = true;
 					log_d.d_zabolon = (int)((float)Convert.ToInt32(CutLogDatabase.tasks.Rows[rowtask]["percent_zabolon"].ToString())*log_d.d_main/100);
 					if(log_d.d_zabolon%2 != 0)log_d.d_zabolon--;
-					CircZabolon1.ExtScale = log_d.d_zabolon*scale/(float)diameter_ext;;
+					CircZabolon1.ExtScale = log_d.d_zabolon*scale/diameter_ext;
 				}
 				else if(!checked_zabolon.Checked)
 				{

@@ -155,7 +155,7 @@ namespace CutLog.Forms
 
             int i1 = 0;
             int x1 = 0;
-            Boolean b;
+            Boolean inside;
             log_describe d = new log_describe();
             int left1 = 13;
 
@@ -178,12 +178,12 @@ namespace CutLog.Forms
 
                     while (i1 < VariantTable.Rows.Count && d.d_main == Convert.ToInt32(VariantTable.Rows[i1]["d_main"].ToString()) && d.vers == Convert.ToInt32(VariantTable.Rows[i1]["vers"].ToString()))
                     {
-                        b = false;
+                        inside = false;
                         int length1 = Convert.ToInt32(VariantTable.Rows[i1]["l"].ToString());
                         // Board sizes are doubled to match the doubled diameter scale of d_main.
                         int length_real =
                             CutLogDatabase.GetLengthReal(
-                                    ref b,
+                                    ref inside,
                                     d,
                                     Convert.ToDouble(VariantTable.Rows[i1]["topx"].ToString()),
                                     Convert.ToDouble(VariantTable.Rows[i1]["leftx"].ToString()),
