@@ -731,7 +731,7 @@ namespace CutLog
 			save_rectangles((int)eventmode.PrevDiam,true,0);
 		}
 
-		private void следующийДиаметртекущиеИзмененияСохраняютсяToolStripMenuItem_Click(object sender, System.EventArgs e)
+		private void следующийДиаметртекущиеИзмененияНЕСохраняютсяToolStripMenuItem_Click(object sender, System.EventArgs e)
 		{
 			save_rectangles((int)eventmode.NextDiam,false,0);
 		}
@@ -1120,7 +1120,7 @@ else
 		public ToolStripSeparator toolStripMenuItem1;
 		public ToolStripMenuItem выходССохранениемToolStripMenuItem;
 		public ToolStripMenuItem предыдущийДиаметртекущиеИзмененияНЕСохраняютсяToolStripMenuItem;
-		public ToolStripMenuItem следующийДиаметртекущиеИзмененияСохраняютсяToolStripMenuItem;
+		public ToolStripMenuItem следующийДиаметртекущиеИзмененияНЕСохраняютсяToolStripMenuItem;
 		public ToolStripSeparator toolStripMenuItem2;
 		public ToolStripMenuItem показатьДиаметрToolStripMenuItem;
 		public ToolStripSeparator toolStripMenuItem4;
@@ -1174,7 +1174,7 @@ else
             this.textBox1 = new System.Windows.Forms.Label();
             this.label6 = new System.Windows.Forms.Label();
             this.contextMenuStrip1 = new System.Windows.Forms.ContextMenuStrip(this.components);
-            this.следующийДиаметртекущиеИзмененияСохраняютсяToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.следующийДиаметртекущиеИзмененияНЕСохраняютсяToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.предыдущийДиаметртекущиеИзмененияНЕСохраняютсяToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripMenuItem1 = new System.Windows.Forms.ToolStripSeparator();
             this.следующийДиаметрToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -1349,7 +1349,7 @@ else
             // contextMenuStrip1
             // 
             this.contextMenuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.следующийДиаметртекущиеИзмененияСохраняютсяToolStripMenuItem,
+            this.следующийДиаметртекущиеИзмененияНЕСохраняютсяToolStripMenuItem,
             this.предыдущийДиаметртекущиеИзмененияНЕСохраняютсяToolStripMenuItem,
             this.toolStripMenuItem1,
             this.следующийДиаметрToolStripMenuItem,
@@ -1366,15 +1366,15 @@ else
             this.contextMenuStrip1.Name = "contextMenuStrip1";
             this.contextMenuStrip1.Size = new System.Drawing.Size(424, 232);
             // 
-            // следующийДиаметртекущиеИзмененияСохраняютсяToolStripMenuItem
+            // следующийДиаметртекущиеИзмененияНЕСохраняютсяToolStripMenuItem
             // 
-            this.следующийДиаметртекущиеИзмененияСохраняютсяToolStripMenuItem.Image = ((System.Drawing.Image)(resources.GetObject("следующийДиаметртекущиеИзмененияСохраняютсяToolStripMenuItem.Image")));
-            this.следующийДиаметртекущиеИзмененияСохраняютсяToolStripMenuItem.Name = "следующийДиаметртекущиеИзмененияСохраняютсяToolStripMenuItem";
-            this.следующийДиаметртекущиеИзмененияСохраняютсяToolStripMenuItem.ShortcutKeyDisplayString = "Ctrl+R";
-            this.следующийДиаметртекущиеИзмененияСохраняютсяToolStripMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.R)));
-            this.следующийДиаметртекущиеИзмененияСохраняютсяToolStripMenuItem.Size = new System.Drawing.Size(423, 22);
-            this.следующийДиаметртекущиеИзмененияСохраняютсяToolStripMenuItem.Text = "Следующий диаметр (текущие изменения НЕ сохраняются)";
-            this.следующийДиаметртекущиеИзмененияСохраняютсяToolStripMenuItem.Click += new System.EventHandler(this.следующийДиаметртекущиеИзмененияСохраняютсяToolStripMenuItem_Click);
+            this.следующийДиаметртекущиеИзмененияНЕСохраняютсяToolStripMenuItem.Image = ((System.Drawing.Image)(resources.GetObject("следующийДиаметртекущиеИзмененияНЕСохраняютсяToolStripMenuItem.Image")));
+            this.следующийДиаметртекущиеИзмененияНЕСохраняютсяToolStripMenuItem.Name = "следующийДиаметртекущиеИзмененияНЕСохраняютсяToolStripMenuItem";
+            this.следующийДиаметртекущиеИзмененияНЕСохраняютсяToolStripMenuItem.ShortcutKeyDisplayString = "Ctrl+R";
+            this.следующийДиаметртекущиеИзмененияНЕСохраняютсяToolStripMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.R)));
+            this.следующийДиаметртекущиеИзмененияНЕСохраняютсяToolStripMenuItem.Size = new System.Drawing.Size(423, 22);
+            this.следующийДиаметртекущиеИзмененияНЕСохраняютсяToolStripMenuItem.Text = "Следующий диаметр (текущие изменения НЕ сохраняются)";
+            this.следующийДиаметртекущиеИзмененияНЕСохраняютсяToolStripMenuItem.Click += new System.EventHandler(this.следующийДиаметртекущиеИзмененияНЕСохраняютсяToolStripMenuItem_Click);
             // 
             // предыдущийДиаметртекущиеИзмененияНЕСохраняютсяToolStripMenuItem
             // 
