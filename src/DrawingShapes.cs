@@ -177,8 +177,8 @@ namespace CutLog
 					Rect_ rect1 = new Rect_(leftx,topx,h1,w1,l1,hp,wp,lp,stoim,nn_mov,nn1,j,turn,this);
 					this.Controls.Add(rect1);
 					rect1.BringToFront();
-					bool ret = false;
-					rect1.l_real = CutLogDatabase.GetLengthReal(ref ret, log_d, rect1.top, rect1.left, rect1.h, rect1.w, rect1.l, rect1.turn);
+					bool inside = false;
+					rect1.l_real = CutLogDatabase.GetLengthReal(ref inside, log_d, rect1.top, rect1.left, rect1.h, rect1.w, rect1.l, rect1.turn);
 					
 					j++;
 				}

@@ -631,15 +631,15 @@ namespace CutLog.Forms
             // with "chart" goes.
             while (true) // сначала убьем, что там было
             {
-                bool ff = false;
+                bool found = false;
                 for (ii = 0; ii < pp.Controls.Count; ii++)
                     if (pp.Controls[ii].GetType().Name.Length >= 5 && pp.Controls[ii].GetType().Name.Substring(0, 5) == "chart")
                     {
                         pp.Controls[ii].Dispose();
-                        ff = true;
+                        found = true;
                         break;
                     }
-                if (!ff) break;
+                if (!found) break;
             }
             // Рисуем строку с характеристикой полезного выхода
             int top = chartTop; charttext ct;
